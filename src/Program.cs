@@ -11,7 +11,9 @@ namespace Steam_Notifier
         [STAThread]
         static void Main()
         {
+#if NETCOREAPP
             Application.SetHighDpiMode(HighDpiMode.SystemAware);
+#endif
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 

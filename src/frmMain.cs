@@ -372,6 +372,19 @@ namespace Steam_Notifier
             System.IO.File.AppendAllText(AppDomain.CurrentDomain.BaseDirectory + "Errors.txt", Message);
         }
 
+        /// <summary>
+        /// Registry.GetValue for a value under HKEY_CURRENT_USER, read through a key that is closed
+        /// again. Under Mono, Registry.GetValue leaves its key open, and an open key keeps the values
+        /// it first read, so a change made by another process (the Steam client) would not be seen.
+        /// </summary>
+        private static object GetRegistryValue(string keyName, string valueName, object defaultValue)
+        {
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(keyName.Substring("HKEY_CURRENT_USER\\".Length)))
+            {
+                return key == null ? defaultValue : key.GetValue(valueName, defaultValue);
+            }
+        }
+
         private void tmrPollRegistry_Tick(object sender, EventArgs e)
         {
             // Every tick starts at 1 s. Failure paths below raise it to 5 s, so only the tick
@@ -395,7 +408,7 @@ namespace Steam_Notifier
                 if (Logging) DebugMessage("[OK] Checking registry for currently running game.  Registry key: HKEY_CURRENT_USER\\Software\\Valve\\Steam\\RunningAppID"); //logging
                 // The launcher stores the running game's ID as a DWORD, which is read back as an
                 // int. Null means the key or value is missing, and 0 means no game is running.
-                object RunningApp = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Valve\\Steam", "RunningAppID", null); // will be null if file isn't there, or will be 0 if no app is running
+                object RunningApp = GetRegistryValue("HKEY_CURRENT_USER\\Software\\Valve\\Steam", "RunningAppID", null); // will be null if file isn't there, or will be 0 if no app is running
                 if (RunningApp != null)
                 {
                     if (Logging) DebugMessage("[OK] Found a registry entry.  Running App ID: " + ((int)RunningApp).ToString());
@@ -439,7 +452,7 @@ namespace Steam_Notifier
                             if (Logging) DebugMessage("[OK] Looking for game name in registry: HKEY_CURRENT_USER\\Software\\Valve\\Steam\\Apps\\" + ((int)RunningApp).ToString() + "\\Name");
                             // The game name comes from the launcher's per-app registry key, not
                             // from the store page.
-                            object AppName = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Valve\\Steam\\Apps\\" + ((int)RunningApp).ToString(), "Name", null);
+                            object AppName = GetRegistryValue("HKEY_CURRENT_USER\\Software\\Valve\\Steam\\Apps\\" + ((int)RunningApp).ToString(), "Name", null);
                             if (AppName == null)
                             {
                                 DebugMessage("Failed to find a game name in registry");
@@ -449,7 +462,7 @@ namespace Steam_Notifier
                             {
                                 if (Logging) DebugMessage("[OK] Game name detected as: " + (AppName != null ? AppName.ToString() : null));
 
-                                string URL = "https://store.steampowered.com/app/" + ((int)RunningApp).ToString();
+                                string URL = Steam_Notifier.Properties.Settings.Default.SteamStoreURL + ((int)RunningApp).ToString();
 
                                 string html = "";
                                 string description = "";
@@ -572,9 +585,9 @@ namespace Steam_Notifier
                                         // The connection is wrapped in SslStream and authenticated
                                         // against the same host name before any login line is
                                         // written.
-                                        IRC.Connect("irc.twitch.tv", 6697);
+                                        IRC.Connect(Steam_Notifier.Properties.Settings.Default.TwitchIRCHost, Steam_Notifier.Properties.Settings.Default.TwitchIRCPort);
                                         SslStream IRCStream = new SslStream(IRC.GetStream());
-                                        IRCStream.AuthenticateAsClient("irc.twitch.tv");
+                                        IRCStream.AuthenticateAsClient(Steam_Notifier.Properties.Settings.Default.TwitchIRCHost);
                                         StreamReader sr = new StreamReader(IRCStream);
                                         StreamWriter sw = new StreamWriter(IRCStream);
                                         if (Logging) DebugMessage("[OK] Sending OAuth: [REDACTED]");

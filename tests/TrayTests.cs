@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Steam_Notifier.Properties;
+using Xunit;
+
+namespace Steam_Notifier.Tests
+{
+    /// <summary>Jobs 3 to 7: the ignore list, the window size and the tray menu.</summary>
+    public class TrayTests
+    {
+        [Fact]
+        public void IgnoredIDsAreWrittenAsTypedAndReadBackAtStart()
+        {
+            App.FirstRun();
+            using (App app = new App())
+            {
+                app.Do(() => app.Get<TextBox>("txtIgnoredGameIDs").Text = "  440 some note\r\nabc\r\n\r\n570");
+                Assert.Equal("  440 some note\r\nabc\r\n\r\n570", File.ReadAllText(App.Folder + "IgnoredIDs.txt"));
+                Assert.Equal(new[] { "440", "", "570" }, app.Get<List<string>>("IgnoreIDs"));
+            }
+            using (App app = new App())
+            {
+                Assert.Equal("440 some note\r\nabc\r\n570\r\n", app.Do(() => app.Get<TextBox>("txtIgnoredGameIDs").Text));
+                Assert.Equal(new[] { "440", "", "570" }, app.Get<List<string>>("IgnoreIDs"));
+            }
+        }
+
+        [Fact]
+        public void WindowSizeIsSavedAtResizeEndAndRestored()
+        {
+            App.FirstRun();
+            using (App app = new App())
+            {
+                Assert.Equal(new Size(700, 600), app.Do(() => app.Form.Size));
+                app.Do(() =>
+                {
+                    app.Form.Size = new Size(640, 480);
+                    typeof(Form).GetMethod("OnResizeEnd", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(app.Form, new object[] { EventArgs.Empty });
+                });
+            }
+            Settings.Default.Reload();
+            Assert.Equal(new Size(640, 480), Settings.Default.WindowSize);
+            using (App app = new App())
+            {
+                Assert.Equal(new Size(640, 480), app.Do(() => app.Form.Size));
+            }
+        }
+
+        [Fact]
+        public void ClosingHidesTheWindowAndExitEndsTheProgram()
+        {
+            App.FirstRun();
+            using (App app = new App())
+            {
+                NotifyIcon tray = app.Get<NotifyIcon>("notifyIcon1");
+                bool trayDisposed = false;
+                tray.Disposed += (sender, e) => trayDisposed = true;
+
+                app.Do(() => app.Form.Close());
+                Assert.False(app.Do(() => app.Form.Visible));
+                app.Click("configurationToolStripMenuItem");
+                Assert.True(app.Do(() => app.Form.Visible));
+                app.Do(() => app.Form.Close());
+                app.Do(() => typeof(NotifyIcon).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tray, new object[] { EventArgs.Empty }));
+                Assert.True(app.Do(() => app.Form.Visible));
+                Assert.False(trayDisposed);
+
+                Assert.True(app.Exit());
+                Assert.True(trayDisposed);
+            }
+        }
+
+        [Fact]
+        public void MonitorSteamTogglesCheckIconPollingAndSetting()
+        {
+            App.FirstRun();
+            using (App app = new App())
+            {
+                ToolStripMenuItem monitor = app.Get<ToolStripMenuItem>("startToolStripMenuItem");
+                Func<Color> iconColour = () => app.Do(() => app.Get<NotifyIcon>("notifyIcon1").Icon.ToBitmap().GetPixel(8, 8));
+                Assert.True(app.Do(() => monitor.Checked));
+                Assert.Equal(Resources.sn_green.ToBitmap().GetPixel(8, 8), iconColour());
+                Assert.True(app.Do(() => app.Get<Timer>("tmrPollRegistry").Enabled));
+
+                app.Click("startToolStripMenuItem");
+                Assert.False(app.Do(() => monitor.Checked));
+                Assert.Equal(Resources.sn_red.ToBitmap().GetPixel(8, 8), iconColour());
+                Assert.False(app.Do(() => app.Get<Timer>("tmrPollRegistry").Enabled));
+                Settings.Default.Reload();
+                Assert.False(Settings.Default.MonitorSteam);
+
+                app.Click("startToolStripMenuItem");
+                Assert.True(app.Do(() => monitor.Checked));
+                Assert.Equal(Resources.sn_green.ToBitmap().GetPixel(8, 8), iconColour());
+                Assert.True(app.Do(() => app.Get<Timer>("tmrPollRegistry").Enabled));
+                app.Click("startToolStripMenuItem");
+            }
+            using (App app = new App())
+            {
+                Assert.False(app.Do(() => app.Get<ToolStripMenuItem>("startToolStripMenuItem").Checked));
+                Assert.Equal(Resources.sn_red.ToBitmap().GetPixel(8, 8), app.Do(() => app.Get<NotifyIcon>("notifyIcon1").Icon.ToBitmap().GetPixel(8, 8)));
+                Assert.False(app.Do(() => app.Get<Timer>("tmrPollRegistry").Enabled));
+            }
+        }
+
+        [Fact]
+        public void StartWithWindowsAddsAndDeletesTheRunValue()
+        {
+            App.FirstRun();
+            // Windows always has this key; a fresh Mono registry gets it here, as start.sh lays it down.
+            RegistryKey run = Registry.CurrentUser.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
+            run.DeleteValue("Valdebex.SteamNotifier", false);
+            using (App app = new App())
+            {
+                Assert.False(app.Do(() => app.Get<ToolStripMenuItem>("startWithWindowsToolStripMenuItem").Checked));
+                app.Click("startWithWindowsToolStripMenuItem");
+                Assert.True(app.Do(() => app.Get<ToolStripMenuItem>("startWithWindowsToolStripMenuItem").Checked));
+                Assert.Equal(Application.ExecutablePath, run.GetValue("Valdebex.SteamNotifier"));
+            }
+            using (App app = new App())
+            {
+                Assert.True(app.Do(() => app.Get<ToolStripMenuItem>("startWithWindowsToolStripMenuItem").Checked));
+                app.Click("startWithWindowsToolStripMenuItem");
+                Assert.False(app.Do(() => app.Get<ToolStripMenuItem>("startWithWindowsToolStripMenuItem").Checked));
+                Assert.Null(run.GetValue("Valdebex.SteamNotifier"));
+            }
+        }
+    }
+}
