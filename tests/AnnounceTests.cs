@@ -98,6 +98,7 @@ namespace Steam_Notifier.Tests
         public void RefusedLoginsTurnTheBoxesPinkShowTheWindowAndRetryIn5Seconds()
         {
             Configure("strangerbot", Hosts.Token, "[Desc]");
+            int before = hosts.Received().Length;
             using (App app = new App())
             {
                 TextBox username = app.Get<TextBox>("txtBotUsername");
@@ -121,7 +122,7 @@ namespace Steam_Notifier.Tests
                 Assert.Equal(Color.Pink, app.Do(() => token.BackColor));
                 Assert.Equal(Color.LightGreen, app.Do(() => username.BackColor));
             }
-            Assert.DoesNotContain(hosts.Received(), line => line.StartsWith("PRIVMSG") && !line.Contains(" testbot :") || line.Contains("strangerbot"));
+            Assert.Equal(before, hosts.Received().Length);
         }
 
         [Fact]
