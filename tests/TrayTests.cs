@@ -75,36 +75,34 @@ namespace Steam_Notifier.Tests
             }
         }
 
+        /// <summary>The check mark, the tray icon's colour and the polling timer all show whether Steam is monitored.</summary>
+        static void AssertMonitoring(App app, bool on)
+        {
+            Icon icon = on ? Resources.sn_green : Resources.sn_red;
+            Assert.Equal(on, app.Do(() => app.Get<ToolStripMenuItem>("startToolStripMenuItem").Checked));
+            Assert.Equal(icon.ToBitmap().GetPixel(8, 8), app.Do(() => app.Get<NotifyIcon>("notifyIcon1").Icon.ToBitmap().GetPixel(8, 8)));
+            Assert.Equal(on, app.Do(() => app.Get<Timer>("tmrPollRegistry").Enabled));
+        }
+
         [Fact]
         public void MonitorSteamTogglesCheckIconPollingAndSetting()
         {
             App.FirstRun();
             using (App app = new App())
             {
-                ToolStripMenuItem monitor = app.Get<ToolStripMenuItem>("startToolStripMenuItem");
-                Func<Color> iconColour = () => app.Do(() => app.Get<NotifyIcon>("notifyIcon1").Icon.ToBitmap().GetPixel(8, 8));
-                Assert.True(app.Do(() => monitor.Checked));
-                Assert.Equal(Resources.sn_green.ToBitmap().GetPixel(8, 8), iconColour());
-                Assert.True(app.Do(() => app.Get<Timer>("tmrPollRegistry").Enabled));
-
+                AssertMonitoring(app, true);
                 app.Click("startToolStripMenuItem");
-                Assert.False(app.Do(() => monitor.Checked));
-                Assert.Equal(Resources.sn_red.ToBitmap().GetPixel(8, 8), iconColour());
-                Assert.False(app.Do(() => app.Get<Timer>("tmrPollRegistry").Enabled));
+                AssertMonitoring(app, false);
                 Settings.Default.Reload();
                 Assert.False(Settings.Default.MonitorSteam);
 
                 app.Click("startToolStripMenuItem");
-                Assert.True(app.Do(() => monitor.Checked));
-                Assert.Equal(Resources.sn_green.ToBitmap().GetPixel(8, 8), iconColour());
-                Assert.True(app.Do(() => app.Get<Timer>("tmrPollRegistry").Enabled));
+                AssertMonitoring(app, true);
                 app.Click("startToolStripMenuItem");
             }
             using (App app = new App())
             {
-                Assert.False(app.Do(() => app.Get<ToolStripMenuItem>("startToolStripMenuItem").Checked));
-                Assert.Equal(Resources.sn_red.ToBitmap().GetPixel(8, 8), app.Do(() => app.Get<NotifyIcon>("notifyIcon1").Icon.ToBitmap().GetPixel(8, 8)));
-                Assert.False(app.Do(() => app.Get<Timer>("tmrPollRegistry").Enabled));
+                AssertMonitoring(app, false);
             }
         }
 
