@@ -65,6 +65,7 @@ namespace Steam_Notifier
                     {
                         startWithWindowsToolStripMenuItem.Checked = true;
                     }
+                    rkApp.Close();
                 }
 
                 startToolStripMenuItem.Checked = Steam_Notifier.Properties.Settings.Default.MonitorSteam;
@@ -353,6 +354,7 @@ namespace Steam_Notifier
                         startWithWindowsToolStripMenuItem.Checked = false;
                         rkApp.DeleteValue("Valdebex.SteamNotifier", false);
                     }
+                    rkApp.Close();
                 }
             }
             catch (Exception ex)
@@ -476,12 +478,14 @@ namespace Steam_Notifier
                                     // game is fetched again on the next tick.
                                     var request = (HttpWebRequest)WebRequest.Create(URL);
                                     request.Method = "GET";
-                                    WebResponse response = request.GetResponse();
-                                    StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
-                                    html = reader.ReadToEnd();
-                                    if (Logging) DebugMessage("[OK] Webpage captchered!");
-                                    reader.Close();
-                                    response.Close();
+                                    using (WebResponse response = request.GetResponse())
+                                    using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                                    {
+                                        html = reader.ReadToEnd();
+                                        if (Logging) DebugMessage("[OK] Webpage captchered!");
+                                        reader.Close();
+                                        response.Close();
+                                    }
                                 }
                                 catch (Exception ex)
                                 {

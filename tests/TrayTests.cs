@@ -106,26 +106,39 @@ namespace Steam_Notifier.Tests
             }
         }
 
+        const string Run = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run";
+
+        static object RunValue()
+        {
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(Run))
+            {
+                return key.GetValue("Valdebex.SteamNotifier");
+            }
+        }
+
         [Fact]
         public void StartWithWindowsAddsAndDeletesTheRunValue()
         {
             App.FirstRun();
             // Windows always has this key; a fresh Mono registry gets it here, as start.sh lays it down.
-            RegistryKey run = Registry.CurrentUser.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
-            run.DeleteValue("Valdebex.SteamNotifier", false);
+            // Under Mono an open key keeps the values it first read, so each check opens the key anew.
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Run))
+            {
+                key.DeleteValue("Valdebex.SteamNotifier", false);
+            }
             using (App app = new App())
             {
                 Assert.False(app.Do(() => app.Get<ToolStripMenuItem>("startWithWindowsToolStripMenuItem").Checked));
                 app.Click("startWithWindowsToolStripMenuItem");
                 Assert.True(app.Do(() => app.Get<ToolStripMenuItem>("startWithWindowsToolStripMenuItem").Checked));
-                Assert.Equal(Application.ExecutablePath, run.GetValue("Valdebex.SteamNotifier"));
+                Assert.Equal(Application.ExecutablePath, RunValue());
             }
             using (App app = new App())
             {
                 Assert.True(app.Do(() => app.Get<ToolStripMenuItem>("startWithWindowsToolStripMenuItem").Checked));
                 app.Click("startWithWindowsToolStripMenuItem");
                 Assert.False(app.Do(() => app.Get<ToolStripMenuItem>("startWithWindowsToolStripMenuItem").Checked));
-                Assert.Null(run.GetValue("Valdebex.SteamNotifier"));
+                Assert.Null(RunValue());
             }
         }
     }
