@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Steam_Notifier.Tests
 {
-    /// <summary>Jobs 8 to 11: a running game announced in the chat stand-in, login failures, Retry, Errors.txt.</summary>
+    /// <summary>A running game announced in the chat stand-in, login failures, Retry, Errors.txt.</summary>
     public class AnnounceTests : IClassFixture<Hosts>
     {
         const string TF2 = "Nine distinct classes provide a broad range of tactical abilities and personalities.";

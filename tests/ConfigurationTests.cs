@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Steam_Notifier.Tests
 {
-    /// <summary>Jobs 1 and 2: the configuration window at start, and the settings edited in it.</summary>
+    /// <summary>The configuration window at start, and the settings edited in it.</summary>
     public class ConfigurationTests
     {
         [Fact]

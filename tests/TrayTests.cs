@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Steam_Notifier.Tests
 {
-    /// <summary>Jobs 3 to 7: the ignore list, the window size and the tray menu.</summary>
+    /// <summary>The ignore list, the window size and the tray menu.</summary>
     public class TrayTests
     {
         [Fact]
