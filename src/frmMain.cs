@@ -137,10 +137,10 @@ namespace Steam_Notifier
                         string Check = FileContents[i].Trim(new Char[] { ' ', '\t', '\r', '\n' });
                         for (int Count = 0; Count < Check.Length; Count++)
                         {
-                            char Chars = Check[Count];
-                            if (Chars >= '0' && Chars <= '9')
+                            char Character = Check[Count];
+                            if (Character >= '0' && Character <= '9')
                             {
-                                CurrentID += Chars.ToString();
+                                CurrentID += Character.ToString();
                             }
                             else
                             {
@@ -418,16 +418,16 @@ namespace Steam_Notifier
 
                     // IDs are compared as decimal strings, so an entry of "440" matches ID 440. An
                     // empty entry, left by a line with no leading digits, never matches.
-                    foreach (string i in IgnoreIDs)
+                    foreach (string IgnoredID in IgnoreIDs)
                     {
-                        if (RunningApp.ToString() == i)
+                        if (RunningApp.ToString() == IgnoredID)
                         {
                             if (Logging) DebugMessage("[OK] Game ID is on the ignore list");
                             return;
                         }
                         else
                         {
-                            if (Logging) DebugMessage("[OK] Game ID is not " + i);
+                            if (Logging) DebugMessage("[OK] Game ID is not " + IgnoredID);
                         }
                     }
 
@@ -609,7 +609,7 @@ namespace Steam_Notifier
 
                                         if (Logging) DebugMessage("[OK] Checking for feedback from irc.twitch.tv:6697");
                                         bool WaitingResponse = true;
-                                        string Temp = "";
+                                        string Line = "";
 
                                         // Lines are read until numeric 376, the end of the message
                                         // of the day, which marks a completed login. Welcome lines
@@ -617,11 +617,11 @@ namespace Steam_Notifier
                                         while (WaitingResponse)
                                         {
                                             if (Logging) DebugMessage("[OK] Waiting for a line of text from Twitch");
-                                            Temp = sr.ReadLine();
+                                            Line = sr.ReadLine();
                                             // A null line means the server closed the stream. The
                                             // cached game is cleared so the next tick fetches and
                                             // posts again.
-                                            if (Temp == null)
+                                            if (Line == null)
                                             {
                                                 WaitingResponse = false;
                                                 DebugMessage("Twitch is sending us NULLs.  This happens sometimes :( ");
@@ -635,10 +635,10 @@ namespace Steam_Notifier
                                             }
                                             else
                                             {
-                                                if (Logging) DebugMessage("[OK] From Twitch:  " + Temp);
+                                                if (Logging) DebugMessage("[OK] From Twitch:  " + Line);
                                                 // Notices are matched by exact text. Any other
                                                 // wording falls through, and the loop keeps reading.
-                                                if (Temp == ":tmi.twitch.tv NOTICE * :Improperly formatted auth")
+                                                if (Line == ":tmi.twitch.tv NOTICE * :Improperly formatted auth")
                                                 {
                                                     WaitingResponse = false;
                                                     DebugMessage("Bot oauth token is wrong format.  It should be 36 characters long, and should start \"oauth:\".  Check page https://twitchapps.com/tmi/ for your oauth token");
@@ -658,7 +658,7 @@ namespace Steam_Notifier
                                                     RunningAppURL = "";
                                                     return;
                                                 }
-                                                else if (Temp == ":tmi.twitch.tv NOTICE * :Login authentication failed")
+                                                else if (Line == ":tmi.twitch.tv NOTICE * :Login authentication failed")
                                                 {
                                                     WaitingResponse = false;
                                                     DebugMessage("Twitch login failed.  Check username at https://www.twitch.tv/settings/profile and OAuth at https://twitchapps.com/tmi/");
@@ -678,7 +678,7 @@ namespace Steam_Notifier
                                                     RunningAppURL = "";
                                                     return;
                                                 }
-                                                else if (Temp.StartsWith(":tmi.twitch.tv 376 "))
+                                                else if (Line.StartsWith(":tmi.twitch.tv 376 "))
                                                 {
                                                     WaitingResponse = false;
                                                     if (Logging) DebugMessage("[OK] Twich authentication successful");
