@@ -462,7 +462,7 @@ namespace Steam_Notifier
                             }
                             else
                             {
-                                if (Logging) DebugMessage("[OK] Game name detected as: " + (AppName != null ? AppName.ToString() : null));
+                                if (Logging) DebugMessage("[OK] Game name detected as: " + AppName.ToString());
 
                                 string URL = Steam_Notifier.Properties.Settings.Default.SteamStoreURL + ((int)RunningApp).ToString();
 
